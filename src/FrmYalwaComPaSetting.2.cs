@@ -1,0 +1,7 @@
+using Sunny.UI;
+
+namespace Obsalin;
+
+public partial class FrmYalwaComPaSetting : UIEditForm
+{
+}
