@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Obsalin;
+
+public static class App
+{
+    public static List<Form> TranslateForms { get; } = [];
+
+    public static void Debug(string message, string source)
+    {
+        Console.WriteLine($"{source}: {message}");
+    }
+}
