@@ -64,7 +64,7 @@ public class DialogTests
             throw error;
     }
 
-    private void Edit(FrmYalwaComPaSetting form, params string[] nameValues)
+    private static void Edit(FrmYalwaComPaSetting form, params string[] nameValues)
     {
         for (var i = 0; i < nameValues.Length; i += 2)
             Get<Control>(form, nameValues[i]).Text = nameValues[i + 1];
@@ -175,6 +175,7 @@ public class DialogTests
     {
         Start(form =>
         {
+            Get<UIComboBox>(form, "PhoneFormat").SelectedIndex = -1;
             Edit(form, "FilterPhoneInitial", "6");
             Assert.Equal("∣" + Tr.PhoneInitial, Text(form, "FilterPhoneInitialInfo"));
             Get<UIComboBox>(form, "PhoneFormat").SelectedItem = "PHONE[507]";
