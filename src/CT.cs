@@ -9,6 +9,7 @@ public class CT
     public string Password { get; set; } = "Password";
     public string IsSaveOnlyHasPhone { get; set; } = "Save only ads with a phone";
     public string Interval { get; set; } = "Interval";
+    public string GetList { get; set; } = "Get list";
     public string GetDetail { get; set; } = "Get detail";
     public string NextPage { get; set; } = "Next page";
     public string Seconds { get; set; } = "seconds";

@@ -123,7 +123,7 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
@@ -174,7 +174,7 @@ namespace Obsalin
             IsSaveOnlyHasPhone.Text = Tr.IsSaveOnlyHasPhone;
 
             LblInterval.Text = Tr.Interval;
-            LblIntervalList.Text = Tr.GetDetail;
+            LblIntervalList.Text = Tr.GetList;
             LblIntervalNextPage.Text = Tr.NextPage;
             LblIntervalDetail.Text = Tr.GetDetail;
             LblSecond1.Text = Tr.Seconds;
