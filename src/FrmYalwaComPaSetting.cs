@@ -8,7 +8,7 @@ namespace Obsalin
     public partial class FrmYalwaComPaSetting : UIEditForm
     {
         private AppSession Session;
-        private bool SdhInit = false;
+        private bool IsInitialized = false;
 
         private System.ComponentModel.IContainer components = null;
         private UITabControl Tab1;
@@ -60,14 +60,14 @@ namespace Obsalin
         {
             Session.Cfg.PhoneFormat = PhoneFormat.Text;
 
-            if (SdhInit)
+            if (IsInitialized)
                 SetFilterPhoneInitial();
         }
 
         private void FrmYalwaComPaSetting_Load(object sender, EventArgs e)
         {
             SetCfg(Session.Cfg);
-            SdhInit = true;
+            IsInitialized = true;
             SetFilterPhoneInitial();
         }
 
@@ -133,7 +133,7 @@ namespace Obsalin
 
         private void FilterPhoneInitial_TextChanged(object sender, EventArgs e)
         {
-            if (SdhInit)
+            if (IsInitialized)
                 SetFilterPhoneInitial();
         }
 
@@ -187,7 +187,7 @@ namespace Obsalin
 
         public void SetFilterPhoneInitial()
         {
-            var strph = "";
+            var preview = "";
 
             try
             {
@@ -196,17 +196,17 @@ namespace Obsalin
 
                 if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {
-                    var delm  = PhoneFormat.Text.GetBetween("PHONE[", "]");
+                    var prefix = PhoneFormat.Text.GetBetween("PHONE[", "]");
 
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
-                        var strps = FilterPhoneInitial.Text.Split(',');
+                        var initials = FilterPhoneInitial.Text.Split(',');
                         var items = new List<string>();
 
-                        foreach (var item in strps)
-                            items.Add(delm + item + "*");
+                        foreach (var item in initials)
+                            items.Add(prefix + item + "*");
 
-                        strph = string.Join("∣", items);
+                        preview = string.Join("∣", items);
                     }
                 }
 
@@ -216,7 +216,7 @@ namespace Obsalin
                 App.Debug("error : " + ex.Message, "");
             }
 
-            FilterPhoneInitialInfo.Text = strph + "∣" + BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = preview + "∣" + BaseConfig<CT>.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
